@@ -390,6 +390,7 @@ namespace PelraVio.SeoFast
                 g.FillRectangle(grad, panel);
             }
             // decorative soft circles
+            g.SetClip(panel);
             using (var soft = new SolidBrush(Color.FromArgb(20, 255, 255, 255)))
             {
                 g.FillEllipse(soft, D(250), D(-110), D(300), D(300));
@@ -400,6 +401,7 @@ namespace PelraVio.SeoFast
                 g.DrawEllipse(ring, D(300), D(-50), D(200), D(200));
                 g.DrawEllipse(ring, D(-60), D(500), D(180), D(180));
             }
+            g.ResetClip();
             // rank-up arrows bar chart
             int[] heights = { 36, 58, 50, 82, 104, 136 };
             int baseY = D(576), barW = D(20), gap = D(10), x0 = D(214);
