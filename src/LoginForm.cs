@@ -427,7 +427,8 @@ namespace PelraVio.SeoFast
             using (GraphicsPath bp = Icons.Round(bRect, D(12)))
             using (var badge = new SolidBrush(Color.White))
                 g.FillPath(badge, bp);
-            TextRenderer.DrawText(g, "K", new Font(fBrand.FontFamily, 20, FontStyle.Bold), bRect, Theme.Accent1, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+            using (var fBadge = new Font(fBrand.FontFamily, 20, FontStyle.Bold))
+                TextRenderer.DrawText(g, "K", fBadge, bRect, Theme.Accent1, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             TextRenderer.DrawText(g, "PELRAVIO", fBrand, new Point(D(106), D(50)), Color.White, TextFormatFlags.NoPadding);
             TextRenderer.DrawText(g, "S E O   A P P", fBrandSub, new Point(D(107), D(80)), Color.FromArgb(196, 214, 255), TextFormatFlags.NoPadding);
 
@@ -508,8 +509,9 @@ namespace PelraVio.SeoFast
                     using (var b = new SolidBrush(Theme.Card)) g.FillPath(b, p);
                     using (var bp = new Pen(Theme.Border, 1)) g.DrawPath(bp, p);
                 }
-                TextRenderer.DrawText(g, shown, new Font("Consolas", 11), kr, Theme.Text,
-                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+                using (var fShown = new Font("Consolas", 11))
+                    TextRenderer.DrawText(g, shown, fShown, kr, Theme.Text,
+                        TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             }
         }
         #endregion
