@@ -118,7 +118,7 @@ namespace PelraVio.SeoFast
                 UseSystemPasswordChar = true, ShortcutsEnabled = true };
             int th = txtKey.PreferredHeight;
             txtKey.Bounds = new Rectangle(D(50), (keyBox.Height - th) / 2, keyBox.Width - D(50) - D(52), th);
-            txtKey.TextChanged += new EventHandler(OnKeyChanged);
+            txtKey.TextChanged += OnKeyChanged;
             txtKey.KeyDown += delegate(object s, KeyEventArgs e) { if (e.KeyCode == Keys.Return) { e.SuppressKeyPress = true; DoLogin(); } };
             txtKey.GotFocus += delegate { if (statusKey != 10) SetBorder(Theme.Accent1); };
             txtKey.LostFocus += delegate { if (statusKey != 10) SetBorder(Theme.Border); };
@@ -462,7 +462,7 @@ namespace PelraVio.SeoFast
                 BackColor = Theme.Background;
                 ok = new GradientButton { Font = f.fButton, From = Color.FromArgb(24, 190, 132), To = Color.FromArgb(0, 198, 255) };
                 ok.Bounds = new Rectangle((f.D(580) - f.D(240)) / 2, f.D(446), f.D(240), f.D(52));
-                ok.Click += new EventHandler(delegate(object s, EventArgs a) { f.BackToLogin(); });
+                ok.Click += delegate { f.BackToLogin(); };
                 Controls.Add(ok);
             }
 
