@@ -31,7 +31,7 @@ namespace PelraVio.SeoFast
 
         private readonly Font fTitle, fBrand, fBrandSub, fTagline, fFeature, fWelcome, fBody, fCaption, fSmall, fButton, fKey, fIcon, fIconSmall, fIconBig;
 
-        private readonly Label lblWelcome, lblInstr, lblApi, lblStatus, lblHelp, lblFooter;
+        private readonly Label lblWelcome, lblInstr, lblKeyCaption, lblStatus, lblHelp, lblFooter;
         private readonly InputBox keyBox;
         private readonly TextBox txtKey;
         private readonly GlyphButton btnEye, btnClose, btnMin;
@@ -104,7 +104,7 @@ namespace PelraVio.SeoFast
             // content
             lblWelcome = MakeLabel(fWelcome, Theme.Text, new Rectangle(D(ContentX), D(150), D(ContentW), D(46)), ContentAlignment.MiddleLeft);
             lblInstr = MakeLabel(fBody, Theme.Muted, new Rectangle(D(ContentX), D(200), D(ContentW), D(46)), ContentAlignment.TopLeft);
-            lblApi = MakeLabel(fCaption, Theme.Muted, new Rectangle(D(ContentX), D(262), D(ContentW), D(20)), ContentAlignment.MiddleLeft);
+            lblKeyCaption = MakeLabel(fCaption, Theme.Muted, new Rectangle(D(ContentX), D(262), D(ContentW), D(20)), ContentAlignment.MiddleLeft);
 
             keyBox = new InputBox { IconFont = fIcon, IconLeft = D(14) };
             keyBox.Bounds = new Rectangle(D(ContentX), D(286), D(ContentW), D(56));
@@ -230,11 +230,11 @@ namespace PelraVio.SeoFast
         private void ApplyLanguage()
         {
             RightToLeft dir = Rtl ? RightToLeft.Yes : RightToLeft.No;
-            Label[] labels = { lblWelcome, lblInstr, lblApi, lblStatus, lblHelp };
+            Label[] labels = { lblWelcome, lblInstr, lblKeyCaption, lblStatus, lblHelp };
             foreach (Label l in labels) l.RightToLeft = dir;
             lblWelcome.Text = T(4);
             lblInstr.Text = T(5);
-            lblApi.Text = T(6);
+            lblKeyCaption.Text = T(6);
             lblHelp.Text = T(19);
             lblFooter.Text = T(13);
             lblStatus.Text = statusKey >= 0 ? T(statusKey) : "";
