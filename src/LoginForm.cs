@@ -370,8 +370,8 @@ namespace PelraVio.SeoFast
             int iw = D(18), isz = iw + D(6);
             Size tm = TextRenderer.MeasureText(g, sec, fSmall, Size.Empty, TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             int x0 = D(ContentX) + (D(ContentW) - (tm.Width + iw + D(6))) / 2;
-            var cardR = new Rectangle(x0, D(446), iw, D(24));
-            TextRenderer.DrawText(g, "\uE72E", fIconSmall, cardR, Theme.Success, TextFormatFlags.HorizontalCenter | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+            var lockRect = new Rectangle(x0, D(446), iw, D(24));
+            TextRenderer.DrawText(g, "\uE72E", fIconSmall, lockRect, Theme.Success, TextFormatFlags.HorizontalCenter | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             TextRenderer.DrawText(g, sec, fSmall, new Rectangle(x0 + isz, D(446), tm.Width + D(4), D(24)), Theme.Muted, TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding | (Rtl ? TextFormatFlags.RightToLeft : 0));
 
             using (Pen sep = new Pen(Color.FromArgb(28, 34, 56), 1))
