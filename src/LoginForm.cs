@@ -19,7 +19,6 @@ namespace PelraVio.SeoFast
         [DllImport("user32.dll")] private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
         [DllImport("user32.dll", CharSet = CharSet.Unicode)] private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, string lp);
         [DllImport("dwmapi.dll")] private static extern int DwmSetWindowAttribute(IntPtr hwnd, int attr, ref int value, int size);
-        #region fields
         private readonly float scale;
         private int lang;
         private bool formatting;
@@ -43,7 +42,6 @@ namespace PelraVio.SeoFast
         private readonly Timer verifyTimer = new Timer();
         private readonly Timer shakeTimer = new Timer();
         private readonly Timer fadeTimer = new Timer();
-        #endregion
 
         public LoginForm()
         {
@@ -447,7 +445,6 @@ namespace PelraVio.SeoFast
             }
             TextRenderer.DrawText(g, "v1.0.0", fSmall, new Point(D(48), D(576)), Color.FromArgb(206, 216, 255), TextFormatFlags.NoPadding);
         }
-        #region nested
         // ---- success surface (swapped in over the login column) ------------
         private class SuccessView : Control
         {
@@ -514,6 +511,5 @@ namespace PelraVio.SeoFast
                         TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             }
         }
-        #endregion
     }
 }
