@@ -381,7 +381,7 @@ namespace PelraVio.SeoFast
             using (var grad = new LinearGradientBrush(panel, Color.Black, Color.Black, 60f))
             {
                 var blend = new ColorBlend(3);
-                blend.Colors = new Color[] { Color.FromArgb(36, 18, 112), Color.FromArgb(88, 58, 240), Color.FromArgb(0, 164, 230) };
+                blend.Colors = new Color[] { Color.FromArgb(36, 18, 112), Theme.Accent1, Theme.Accent2 };
                 blend.Positions = new float[] { 0, 0.55f, 1 };
                 grad.InterpolationColors = blend;
                 g.FillRectangle(grad, panel);
@@ -456,7 +456,7 @@ namespace PelraVio.SeoFast
                 SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw |
                          ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
                 BackColor = Theme.Background;
-                ok = new GradientButton { Font = f.fButton, From = Color.FromArgb(24, 190, 132), To = Color.FromArgb(0, 198, 255) };
+                ok = new GradientButton { Font = f.fButton, From = Theme.Success, To = Color.FromArgb(0, 198, 255) };
                 ok.Bounds = new Rectangle((f.D(580) - f.D(240)) / 2, f.D(446), f.D(240), f.D(52));
                 ok.Click += delegate { f.BackToLogin(); };
                 Controls.Add(ok);
